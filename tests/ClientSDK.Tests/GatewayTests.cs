@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
-using System.Threading.Tasks;
 using AldeVex.ClientSDK;
 using AldeVex.ClientSDKCommon;
 using Xunit;
@@ -99,11 +98,13 @@ namespace ClientSDK.Tests
 			Assert.True(seen.TryTake(out alert, 10000) && seen.TryTake(out alert, 10000));
 			Assert.Equal(new[] { "one", "two" }, Array.ConvertAll(collector.RetrieveCollectedAlerts(), a => a.Description));
 
-			Task<Alert[]> waiting = Task.Run(() => collector.RetrieveCollectedAlerts());
+			Alert[] released = null;
+			Thread waiting = new Thread(() => released = collector.RetrieveCollectedAlerts());
+			waiting.Start();
 			Thread.Sleep(200);
 			collector.StopCollecting();
-			Assert.True(waiting.Wait(5000));
-			Assert.Empty(waiting.Result);
+			Assert.True(waiting.Join(5000));
+			Assert.Empty(released);
 		}
 
 		[Fact]
