@@ -75,7 +75,7 @@ namespace SystemInfrastructure
 		}
 
 		/// <summary>
-		/// The cameras of the database, read into AlertDataStore.AlertSources on the first read.
+		/// The cameras of the database, read into AlertDataStore.AlertSources when it is still empty.
 		/// </summary>
 		public AlertDataStore.AlertSourcesDataTable Cameras
 		{
