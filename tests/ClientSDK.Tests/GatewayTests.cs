@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using AldeVex.ClientSDK;
 using AldeVex.ClientSDKCommon;
@@ -26,6 +28,27 @@ namespace ClientSDK.Tests
 			mDaemon.Stop();
 			Assert.Throws<CommunicationDaemonOfflineException>(() => mGateway.Connect());
 			Assert.False(mGateway.IsConnected);
+		}
+
+		[Fact]
+		public void ConnectClosesTheAlertConsoleWhenTheAdminConsoleFails()
+		{
+			mDaemon.Stop();
+			TcpListener listener = new TcpListener(IPAddress.Any, mSite.Port);
+			// No backlog: while the alert console's connection waits to be accepted, the admin
+			// console's is dropped, and it is refused when retried after the listener stops.
+			listener.Start(0);
+			TcpClient accepted = null;
+			Thread accept = new Thread(() => { Thread.Sleep(500); accepted = listener.AcceptTcpClient(); listener.Stop(); });
+			accept.Start();
+			Assert.Throws<CommunicationDaemonOfflineException>(() => mGateway.Connect());
+			Assert.True(accept.Join(5000));
+			accepted.ReceiveTimeout = 5000;
+			byte[] buffer = new byte[4096];
+			while(accepted.GetStream().Read(buffer, 0, buffer.Length) > 0)
+			{
+			}
+			accepted.Close();
 		}
 
 		[Fact]
@@ -73,6 +96,9 @@ namespace ClientSDK.Tests
 			BlockingCollection<Alert> withImages = new BlockingCollection<Alert>();
 			mGateway.AlertReceived += (s, e) => plain.Add(e.ReceivedAlert);
 			mGateway.AlertWithImagesReceived += (s, e) => withImages.Add(e.ReceivedAlert);
+			AlertWithImagesEventHandler other = (s, e) => { };
+			mGateway.AlertWithImagesReceived += other;
+			mGateway.AlertWithImagesReceived -= other;
 			mGateway.Connect();
 			Assert.Equal(1, mDaemon.SendAlert(mCamera1, "Person"));
 			Alert alert;
@@ -90,6 +116,7 @@ namespace ClientSDK.Tests
 			mGateway.Connect();
 			IAlertCollector collector = mGateway.AlertCollector;
 			collector.StartCollecting(false);
+			collector.StartCollecting(false);
 			BlockingCollection<Alert> seen = new BlockingCollection<Alert>();
 			mGateway.AlertReceived += (s, e) => seen.Add(e.ReceivedAlert);
 			mDaemon.SendAlert(mCamera1, "one");
@@ -97,6 +124,12 @@ namespace ClientSDK.Tests
 			Alert alert;
 			Assert.True(seen.TryTake(out alert, 10000) && seen.TryTake(out alert, 10000));
 			Assert.Equal(new[] { "one", "two" }, Array.ConvertAll(collector.RetrieveCollectedAlerts(), a => a.Description));
+
+			collector.StartCollecting(true);
+			collector.StartCollecting(true);
+			mDaemon.SendAlert(mCamera1, "image");
+			Assert.True(seen.TryTake(out alert, 10000));
+			Assert.Single(Assert.Single(collector.RetrieveCollectedAlerts()).AlertImages);
 
 			Alert[] released = null;
 			Thread waiting = new Thread(() => released = collector.RetrieveCollectedAlerts());

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace AldeVex.ClientSDK
 {
@@ -20,9 +21,10 @@ namespace AldeVex.ClientSDK
 		{
 		}
 		
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static IGateway GetGateway()
 		{
-			// Not locked, so two threads calling at once may each create an instance.
+			// Synchronized, so two threads calling at once share the one instance.
 			if (mGateway == null)
 			{
 				Assembly assembly = Assembly.Load(Config.IGatewayImplementationAssemblyName);

@@ -37,7 +37,7 @@ namespace AldeVex.ClientSDK
 			}
 			else
 			{
-				new System.NullReferenceException();
+				throw new System.NullReferenceException();
 			}
 		}
 
@@ -71,6 +71,7 @@ namespace AldeVex.ClientSDK
 					if(disposing)
 					{
 						this.StopCollecting();
+						mHasCollections.Close();
 					}
 				}
 				catch(Exception)
@@ -105,20 +106,25 @@ namespace AldeVex.ClientSDK
 				// The pending list is emptied on every start, so alerts gathered before a restart
 				// are lost.
 				CheckIfDisposed();	
-				mCollections.Clear();
+				lock(mCollections)
+				{
+					mCollections.Clear();
+				}
 				// Removing a handler that was never added is harmless for delegates, so each
 				// branch may unsubscribe the other mode unconditionally.
 				if(withImages && !mIsAlertWithImages)
 				{
 					mGateway.AlertReceived -= new AlertEventHandler(mGateway_AlertReceived);
 					mGateway.AlertWithImagesReceived += new AlertWithImagesEventHandler(mGateway_AlertReceived);
+					mIsAlertWithImages = true;
 				}
 				else if (!withImages)
 				{
-					// Calling this twice without images adds the handler twice, and each alert
-					// would then be stored twice.
+					// Removed before it is added, so calling this twice still stores each alert once.
+					mGateway.AlertReceived -= new AlertEventHandler(mGateway_AlertReceived);
 					mGateway.AlertReceived += new AlertEventHandler(mGateway_AlertReceived);
 					mGateway.AlertWithImagesReceived -= new AlertWithImagesEventHandler(mGateway_AlertReceived);
+					mIsAlertWithImages = false;
 				}
 			}
 		}
@@ -136,8 +142,12 @@ namespace AldeVex.ClientSDK
 				// one.
 				mGateway.AlertReceived -= new AlertEventHandler(mGateway_AlertReceived);
 				mGateway.AlertWithImagesReceived -= new AlertWithImagesEventHandler(mGateway_AlertReceived);
+				mIsAlertWithImages = false;
 
-				mCollections.Clear();
+				lock(mCollections)
+				{
+					mCollections.Clear();
+				}
 				// Releases any caller blocked in RetrieveCollectedAlerts, which then returns an
 				// empty array.
 				mHasCollections.Set();
@@ -155,7 +165,7 @@ namespace AldeVex.ClientSDK
 			// Blocks with no timeout until an alert arrives or StopCollecting signals.
 			mHasCollections.WaitOne();
 			// Locks the list rather than this object, so the event callback can add alerts while
-			// Start or Stop holds the other lock.
+			// Start or Stop holds the other lock; they lock the list too when they clear it.
 			lock(mCollections)
 			{
 				Alert[] alerts = new Alert[0];

@@ -58,9 +58,8 @@ namespace AldeVex.ClientSDK
 				mAlertWithImagesReceived -= value;
 				if(mAlertConsole != null)
 				{
-					// Any removal clears the flag, even while other image handlers are still
-					// subscribed.
-					mAlertConsole.CreateAlertWithImages = false;
+					// The flag stays set while any image handler is still subscribed.
+					mAlertConsole.CreateAlertWithImages = mAlertWithImagesReceived != null;
 				}
 			}
 		}
@@ -300,14 +299,21 @@ namespace AldeVex.ClientSDK
 									}
 								}
 							}
+							else
+							{
+								//Connected to the Communication Daemon through the alert console only...
+								this.DisconnectAlertConsole();
+							}
 						}
 					}					
 				}
 				catch (Exception ex)
 				{
-					// The exception is only logged; the finally block turns any failure into a
-					// CommunicationDaemonOfflineException.
+					// The exception is logged and both consoles are closed, so the finally block
+					// turns any failure into a CommunicationDaemonOfflineException.
 					mLogger.WriteLine(this, ex.Message.ToString());
+					this.DisconnectAdminConsole();
+					this.DisconnectAlertConsole();
 				}
 				finally
 				{
