@@ -311,7 +311,7 @@ namespace AldeVex.ClientSDK
 				{
 					// The exception is logged and both consoles are closed, so the finally block
 					// turns any failure into a CommunicationDaemonOfflineException.
-					mLogger.WriteLine(this, ex.Message.ToString());
+					mLogger.WriteLine(this, ex.Message);
 					this.DisconnectAdminConsole();
 					this.DisconnectAlertConsole();
 				}

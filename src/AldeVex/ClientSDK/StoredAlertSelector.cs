@@ -187,15 +187,15 @@ namespace AldeVex.ClientSDK
 			try
 			{
 				// Execute the query, using no ordering or paging (yet).
-				adc = mAlertStore.StandaloneQuery(query, (int)0, maxRecords);
+				adc = mAlertStore.StandaloneQuery(query, 0, maxRecords);
 			}
 			catch (Exception ex)
 			{
 				// Log the details of the failure before passing the exception on to the caller.
-				mLogger.WriteLine(this, "StoredAlertSelector.QueryAlerts: caught " + ex.GetType().ToString() + " exception during actual query: " + ex.Message.ToString());
+				mLogger.WriteLine(this, "StoredAlertSelector.QueryAlerts: caught " + ex.GetType().ToString() + " exception during actual query: " + ex.Message);
 				if (ex.InnerException != null)
 				{
-					mLogger.WriteLine(this, "inner exception: " + ex.InnerException.Message.ToString());
+					mLogger.WriteLine(this, "inner exception: " + ex.InnerException.Message);
 				}
 				mLogger.WriteLine(this, ex.StackTrace);
 				// A bare throw keeps the original stack trace. Using throw ex would reset it to
@@ -263,7 +263,7 @@ namespace AldeVex.ClientSDK
 				catch (Exception ex)
 				{
 					// Do not throw, just log the transform error for later "debugging".
-					mLogger.WriteLine(this, ex.Message.ToString());
+					mLogger.WriteLine(this, ex.Message);
 				}
 			}
 
@@ -342,7 +342,7 @@ namespace AldeVex.ClientSDK
 				catch (Exception ex)
 				{
 					// Do not throw, just log the transform error for later "debugging".
-					mLogger.WriteLine(this, ex.Message.ToString());
+					mLogger.WriteLine(this, ex.Message);
 				}
 			}
 
@@ -414,7 +414,7 @@ namespace AldeVex.ClientSDK
 					catch (Exception ex)
 					{
 						// Do not throw, just log the transform error for later "debugging".
-						mLogger.WriteLine(this, ex.Message.ToString());
+						mLogger.WriteLine(this, ex.Message);
 					}
 				}
 			}
