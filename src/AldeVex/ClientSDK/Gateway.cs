@@ -26,7 +26,7 @@ namespace AldeVex.ClientSDK
 		/// <summary>
 		/// The time in seconds to wait for the server properties when connecting.
 		/// </summary>
-		private const int mRequestInterval = 30;
+		private const int mRequestTimeout = 30;
 
 		/// <summary>
 		/// The file prefix for log files
@@ -267,10 +267,10 @@ namespace AldeVex.ClientSDK
 								{
 									//We have a connection to the server, now wait until we get server properties....
 									DateTime timeOfRequest = DateTime.Now;
-									bool flagLookingForProps = false;
+									bool doneWaitingForProps = false;
 									// The lock is held for the whole wait, so other callers block
-									// for up to mRequestInterval (30 seconds).
-									while(!flagLookingForProps)
+									// for up to mRequestTimeout (30 seconds).
+									while(!doneWaitingForProps)
 									{
 										// Pumps the Windows message queue so packets delivered
 										// through it keep arriving while this thread waits.
@@ -280,16 +280,16 @@ namespace AldeVex.ClientSDK
 										// and property packets arrive.
 										if(mServerConnection.IsOnline && mServerPropsContainer.IsReady)
 										{
-											flagLookingForProps = true;
+											doneWaitingForProps = true;
 										}
 										else
 										{
 											//If we have timed out prior to alert capabilities being established, so say good bye...
-											if((DateTime.Now - timeOfRequest).TotalSeconds > mRequestInterval)
+											if((DateTime.Now - timeOfRequest).TotalSeconds > mRequestTimeout)
 											{
 												this.DisconnectAdminConsole();
 												this.DisconnectAlertConsole();
-												flagLookingForProps = true;
+												doneWaitingForProps = true;
 											}
 											else
 											{
